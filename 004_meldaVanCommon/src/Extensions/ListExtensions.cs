@@ -673,6 +673,14 @@ namespace meldaVan.Common.Extensions
         /// </summary>
         public static bool NotEmpty<T>(this IEnumerable<T> source) => source != null ? source.Any() : false;
 
+        /// <summary>
+        /// Runs the action on every item in order.
+        /// </summary>
+        public static void ForEach<T>(this IEnumerable<T> source, Action<T> action)
+        {
+            foreach (var item in source) action(item);
+        }
+
         public static DataTable ToDataTable<T>(this List<T> iList)
         {
             DataTable dataTable = new DataTable();
