@@ -239,9 +239,10 @@ namespace meldaVan.Common.Extensions
             workDays--;
             for (var i = 0; i < workDays; i++)
             {
-                // Only Saturday is skipped forward; a Sunday start is still counted.
-                if (current.DayOfWeek == DayOfWeek.Saturday) current = current.AddDays(2);
+                // A step that lands on Saturday goes on to Monday; a Sunday start is still
+                // counted.
                 current = current.AddDays(1);
+                if (current.DayOfWeek == DayOfWeek.Saturday) current = current.AddDays(2);
             }
 
             return current;
