@@ -3,7 +3,8 @@ using System;
 namespace WinRDP
 {
     /// <summary>
-    /// One parsed "key=value" argument; Value is null when the argument has no single '='.
+    /// One parsed "key=value" argument, split at the first '='; Value is null when the argument
+    /// has no '='.
     /// </summary>
     class CommandLineArg
     {

@@ -111,7 +111,7 @@ namespace WinRDP
         /// <summary>
         /// Values other than 16, 24 or 32 are not rejected; the parser maps them to 32.
         /// </summary>
-        private const string KEY_COLOR_DEPTH_TEXT = "Color Depth of display on remote session, possible 16, 24, 32 [default = 32] (int)";
+        private const string KEY_COLOR_DEPTH_TEXT = "Color Depth of display on remote session, possible 16, 24, 32 [default = 24] (int)";
 
         private const string KEY_MAX_RECONNECT_ATTEMPTS_TEXT = "Max Reconnect Attempts, if connection failes [default = 20] (int)";
         private const string KEY_ENABLE_DRIVES_TEXT = "Enable Drives on remote session [default = false] (switch)";

@@ -64,15 +64,14 @@ namespace WinRDP
 
         private static CommandLineArg ParseArg(string arg)
         {
-            // Spliting arg on =, the usage of arguments is as following:
+            // Spliting arg on the first =, the usage of arguments is as following:
             // USAGE: server=value
-            string[] argParts = arg.Split(new[] { '=' });
+            string[] argParts = arg.Split(new[] { '=' }, 2);
 
             // Get key in lower invariant
             string key = argParts[0].ToLowerInvariant();
 
-            // Value is null for "server" (no '=') and also for "a=b=c", because that splits into
-            // three parts.
+            // Value is null for "server" (no '='); "a=b=c" keeps "b=c" as the value.
             return new CommandLineArg()
             {
                 Key = key,
