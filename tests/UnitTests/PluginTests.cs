@@ -89,12 +89,12 @@ namespace UnitTests
         public void VncEntryStartsTheViewerWithHostPortAndPassword()
         {
             var startup = StartupWithViewer("vnc", "tvnviewer.exe");
-            var item = Item(startup, ("server_host", "127.0.0.1"), ("server_port", "5901"), ("credentials_password", "secret"));
+            var item = Item(startup, ("server_host", "127.0.0.1"), ("server_port", "5901"), ("credentials_password", "my \"se cret\" \\"));
 
             var result = new CtVncEntry().Execute(item);
 
             Assert.True(result.Success);
-            Assert.Equal(new[] { "-host=127.0.0.1", "-port=5901", "-password=secret" }, RecordedArgs(startup, "vnc", "tvnviewer.exe"));
+            Assert.Equal(new[] { "-host=127.0.0.1", "-port=5901", "-password=my \"se cret\" \\" }, RecordedArgs(startup, "vnc", "tvnviewer.exe"));
         }
 
         [Fact]
