@@ -58,6 +58,7 @@ namespace UnitTests
             var parts = new byte[] { 1, 0, 0, 2, 0, 0 }.Separate(new byte[] { 0, 0 });
             Assert.Equal(new[] { new byte[] { 1 }, new byte[] { 2 }, new byte[0] }, parts);
             Assert.Single(new byte[] { 1, 2 }.Separate(new byte[] { 0 }));
+            Assert.Equal(new[] { new byte[] { 1, 2 } }, new byte[] { 1, 2 }.Separate(new byte[0]));
         }
 
         [Fact]
@@ -103,6 +104,7 @@ namespace UnitTests
             Assert.Equal(new DateTime(2026, 12, 11), monday.AddWorkdays(5));
             Assert.Equal(new DateTime(2026, 12, 14), monday.AddWorkdays(6));
             Assert.Equal(new DateTime(2026, 12, 15), new DateTime(2026, 12, 11).AddWorkdays(3));
+            Assert.Equal(new DateTime(2026, 12, 14), new DateTime(2026, 12, 12).AddWorkdays(2));
         }
 
         [Fact]
@@ -170,6 +172,14 @@ namespace UnitTests
             Assert.Equal(2, table.Rows[0]["Count"]);
             Assert.Equal(DBNull.Value, table.Rows[1]["Count"]);
             Assert.Equal("b", table.Rows[1]["Name"]);
+        }
+
+        [Fact]
+        public void DistinctByKeepsTheFirstOfEachKeyOnEveryEnumeration()
+        {
+            var distinct = ListExtensions.DistinctBy(new[] { "apple", "avocado", "banana" }, s => s[0]);
+            Assert.Equal(2, distinct.Count());
+            Assert.Equal(new[] { "apple", "banana" }, distinct);
         }
 
         [Fact]
@@ -255,8 +265,8 @@ namespace UnitTests
         [Fact]
         public void QueryStringEncodesEveryValue()
         {
-            var values = new NameValueCollection { { "a", "1" }, { "a", "2" }, { "b c", "x&y" } };
-            Assert.Equal("?a=1&a=2&b+c=x%26y", values.ToQueryString());
+            var values = new NameValueCollection { { "a", "1" }, { "a", "2" }, { "b c", "x&y" }, { "d", null } };
+            Assert.Equal("?a=1&a=2&b+c=x%26y&d=", values.ToQueryString());
             Assert.Equal("?", new NameValueCollection().ToQueryString());
         }
     }

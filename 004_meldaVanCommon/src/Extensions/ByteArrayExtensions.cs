@@ -622,7 +622,7 @@ namespace meldaVan.Common.Extensions
 
         /// <summary>
         /// This three-argument static does not hide object.Equals; Separate calls it with an
-        /// explicit index. An empty separator matches everywhere.
+        /// explicit index. An empty separator matches everywhere, so Separate does not split on it.
         /// </summary>
         public static Boolean Equals(this byte[] source, byte[] separator, Int32 index)
         {
@@ -643,7 +643,7 @@ namespace meldaVan.Common.Extensions
             var Parts = new List<byte[]>();
             Int32 Index = 0;
             byte[] Part;
-            for (Int32 i = 0; i < source.Length; i++)
+            for (Int32 i = 0; separator.Length > 0 && i < source.Length; i++)
             {
                 if (!Equals(source, separator, i))
                 {
@@ -662,7 +662,7 @@ namespace meldaVan.Common.Extensions
             }
 
             // The tail is always added, so a trailing separator gives a final empty part and input
-            // with no separator gives one part equal to the whole.
+            // with no separator, or an empty separator, gives one part equal to the whole.
             Part = new byte[source.Length - Index];
             Buffer.BlockCopy(source, Index, Part, 0, Part.Length);
             Parts.Add(Part);

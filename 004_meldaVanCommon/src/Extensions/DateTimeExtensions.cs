@@ -239,10 +239,11 @@ namespace meldaVan.Common.Extensions
             workDays--;
             for (var i = 0; i < workDays; i++)
             {
-                // A step that lands on Saturday goes on to Monday; a Sunday start is still
-                // counted.
+                // A step that lands on Saturday or Sunday goes on to Monday; a weekend start is
+                // still counted.
                 current = current.AddDays(1);
                 if (current.DayOfWeek == DayOfWeek.Saturday) current = current.AddDays(2);
+                else if (current.DayOfWeek == DayOfWeek.Sunday) current = current.AddDays(1);
             }
 
             return current;

@@ -555,8 +555,12 @@ namespace meldaVan.Common.Extensions
             (this IEnumerable<TSource> source, Func<TSource, TKey> keySelector)
         {
             var seenKeys = new HashSet<TKey>();
-            // The filter is lazy. The first element for each key is kept, and order is preserved.
-            return source.Where(element => seenKeys.Add(keySelector(element)));
+            // The filter is lazy and starts afresh on each enumeration. The first element for each
+            // key is kept, and order is preserved.
+            foreach (var item in source.Where(element => seenKeys.Add(keySelector(element))))
+            {
+                yield return item;
+            }
         }
 
         /// <summary>

@@ -9,10 +9,10 @@ namespace meldaVan.Common.Scheduling
         public class Scheduler
         {
             /// <summary>
-            /// Keyed by the delegate. Holding each task here keeps it and its timer referenced
-            /// until it fires.
+            /// Keyed by the task, so one delegate can be scheduled again while pending. Holding
+            /// each task here keeps it and its timer referenced until it fires.
             /// </summary>
-            private readonly ConcurrentDictionary<Action, ScheduledTask> scheduledTasks = new ConcurrentDictionary<Action, ScheduledTask>();
+            private readonly ConcurrentDictionary<ScheduledTask, Action> scheduledTasks = new ConcurrentDictionary<ScheduledTask, Action>();
 
             /// <summary>
             /// Runs the action once, on a thread-pool thread, after timeoutMs.
@@ -22,14 +22,13 @@ namespace meldaVan.Common.Scheduling
                 ScheduledTask scheduledTask = new ScheduledTask(action, timeoutMs);
                 scheduledTask.TaskComplete += RemoveTask;
                 // Add to collection
-                scheduledTasks.TryAdd(action, scheduledTask);
+                scheduledTasks.TryAdd(scheduledTask, action);
                 // Start running the timer.
                 scheduledTask.Timer.Start();
             }
 
             /// <summary>
-            /// Called after the action finishes. If the action throws, this is never reached and
-            /// the entry stays.
+            /// Called after the action finishes, also when it throws.
             /// </summary>
             private void RemoveTask(object sender, EventArgs e)
             {
@@ -37,7 +36,7 @@ namespace meldaVan.Common.Scheduling
                 // Unsubscribe
                 scheduledTask.TaskComplete -= RemoveTask;
                 // Remove the scheduled task from the collection
-                scheduledTasks.TryRemove(scheduledTask.Action, out ScheduledTask removed);
+                scheduledTasks.TryRemove(scheduledTask, out Action removed);
             }
         }
 
@@ -60,11 +59,18 @@ namespace meldaVan.Common.Scheduling
             {
                 this.Timer.Stop();
                 this.Timer.Elapsed -= TimerElapsed;
+                this.Timer.Dispose();
                 this.Timer = null;
-                Action.Invoke();
-                // Requires a TaskComplete subscriber. Scheduler always adds one before starting
-                // the timer.
-                this.TaskComplete.Invoke(this, EventArgs.Empty);
+                try
+                {
+                    Action.Invoke();
+                }
+                finally
+                {
+                    // Requires a TaskComplete subscriber. Scheduler always adds one before
+                    // starting the timer.
+                    this.TaskComplete.Invoke(this, EventArgs.Empty);
+                }
             }
         }
 }

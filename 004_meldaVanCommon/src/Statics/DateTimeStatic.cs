@@ -7,10 +7,10 @@ namespace meldaVan.Common.Statics
         /// <summary>
         /// Local date at midnight, day 1.
         /// </summary>
-        public static DateTime FirstOfCurrentMonth { get { return new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1); } }
+        public static DateTime FirstOfCurrentMonth { get { var now = DateTime.Now; return new DateTime(now.Year, now.Month, 1); } }
         /// <summary>
         /// DaysInMonth handles leap years, e.g. 29 for February in a leap year.
         /// </summary>
-        public static DateTime LastOfCurrentMonth { get { return new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month)); } }
+        public static DateTime LastOfCurrentMonth { get { var now = DateTime.Now; return new DateTime(now.Year, now.Month, DateTime.DaysInMonth(now.Year, now.Month)); } }
     }
 }
