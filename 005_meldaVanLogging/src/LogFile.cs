@@ -68,14 +68,15 @@ namespace meldaVan.Logging
             cts = new CancellationTokenSource();
             // LongRunning asks for a dedicated thread, since the loop polls for the whole process
             // lifetime.
-            runningTask = new Task(ProcessTask, cts.Token, TaskCreationOptions.LongRunning);
+            runningTask = new Task(ProcessTask, cts.Token, cts.Token, TaskCreationOptions.LongRunning);
             // The continuation restarts the loop if it ends for any reason other than Stop.
             runningTask.ContinueWith(ContinueTask);
             runningTask.Start();
         }
         void ProcessTask(object state)
         {
-            while (!cts.IsCancellationRequested)
+            // Each loop watches the token it was started with, so a later Start ends it.
+            while (!((CancellationToken)state).IsCancellationRequested)
             {
                 // Polls every 100 ms while idle instead of blocking, so cancellation is noticed
                 // within one sleep.
@@ -100,7 +101,7 @@ namespace meldaVan.Logging
         }
         void ContinueTask(Task task)
         {
-            if (!cts.IsCancellationRequested)
+            if (!((CancellationToken)task.AsyncState).IsCancellationRequested)
             {
                 StartTask();
             }

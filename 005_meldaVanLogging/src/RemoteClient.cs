@@ -44,7 +44,7 @@ namespace meldaVan.Logging
         {
             if (cts != null) cts.Cancel();
             cts = new CancellationTokenSource();
-            runningTask = new Task(ProcessTask, cts.Token, TaskCreationOptions.LongRunning);
+            runningTask = new Task(ProcessTask, cts.Token, cts.Token, TaskCreationOptions.LongRunning);
             runningTask.ContinueWith(ContinueTask);
             runningTask.Start();
         }
@@ -72,7 +72,8 @@ namespace meldaVan.Logging
 
         void ProcessTask(object state)
         {
-            while (!cts.IsCancellationRequested)
+            // Each loop watches the token it was started with, so a later Start ends it.
+            while (!((CancellationToken)state).IsCancellationRequested)
             {
                 // Connects only when there is something to send, so an idle client opens no
                 // socket.
@@ -86,7 +87,7 @@ namespace meldaVan.Logging
         }
         void ContinueTask(Task task)
         {
-            if (!cts.IsCancellationRequested)
+            if (!((CancellationToken)task.AsyncState).IsCancellationRequested)
             {
                 StartTask();
             }
