@@ -557,9 +557,9 @@ namespace meldaVan.Common.Extensions
             var seenKeys = new HashSet<TKey>();
             // The filter is lazy and starts afresh on each enumeration. The first element for each
             // key is kept, and order is preserved.
-            foreach (var item in source.Where(element => seenKeys.Add(keySelector(element))))
+            foreach (var element in source)
             {
-                yield return item;
+                if (seenKeys.Add(keySelector(element))) yield return element;
             }
         }
 
